@@ -278,6 +278,7 @@ namespace SceneNG.Utils
 
                 path = string.Format("{0}", nomVehicule);
                 filename = string.Format("{0}_{1}_(Id{2}_{3}).{4}", DateTimeToStringForFile(debut), DateTimeToStringForFile(fin), idEnregistreur.ToString(), idEnregistrement.ToString(), extension);
+                success = true;
             }
             catch { }
 

@@ -1231,7 +1231,7 @@ namespace SceneNG.Business
                     string extension = Tools.ParseExtension(dechDemande.lienFtp);
 
                     Tools.FormatFilePath(enr.nom, enr.idEnregistreur.ToString(), newObject.idEnregistrement.ToString(),
-                                         dechDemande.debut, dechDemande.fin, extension, ref dirName, ref fileName);
+                                         dechDemande.debut, dechDemande.fin, extension, out dirName, out fileName);
 
                     // Update Enregistrement with the path.
                     newObject.chemin = dirName;

@@ -5,7 +5,6 @@ namespace SceneNG.SvcWcfBddSceneNg
     using System.ComponentModel;
     using System.Data.Services.Client;
     using System.Data.Services.Common;
-    using SceneNG.Common.Metier;
 
 
     /// <summary>
