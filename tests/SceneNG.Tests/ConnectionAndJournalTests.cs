@@ -39,10 +39,12 @@ namespace SceneNG.Tests
                 Connecting connecting = new Connecting { ArretTestConnexion = true };
                 DbManager.DbConnecting = connecting;
                 string errorMessage;
+                DateTime start = DateTime.Now;
                 bool connected = DbManager.TestConnection(out errorMessage);
-                AppDomain.CurrentDomain.SetData("result", new[] { connected, connecting.PremierTestConnexionBddEnEchec, errorMessage != "" });
-            }, "DbServerHostname", "localhost:1");
-            Assert.Equal(new[] { false, true, true }, result);
+                bool stoppedBeforeARetry = DateTime.Now - start < TimeSpan.FromSeconds(5);
+                AppDomain.CurrentDomain.SetData("result", new[] { connected, connecting.PremierTestConnexionBddEnEchec, errorMessage != "", stoppedBeforeARetry });
+            }, "DbServerHostname", "localhost:1", "MaxDurationConnectionTest", "60");
+            Assert.Equal(new[] { false, true, true, true }, result);
         }
 
         [Fact]
@@ -60,7 +62,7 @@ namespace SceneNG.Tests
                 {
                     AppDomain.CurrentDomain.SetData("result", ex.Message);
                 }
-            }, "DbServerHostname");
+            }, "DbServerHostname", null);
             Assert.Equal("Erreur de configuration : le paramètre DbServerHostname est absent.", result);
         }
     }

@@ -53,16 +53,18 @@ namespace SceneNG.Tests
 
     /// <summary>
     /// Runs code in a new application domain, with its own statics, whose configuration is the tests' own
-    /// with one setting changed (removed when the value is null); returns what the code put in "result".
+    /// with the settings given as key and value changed (removed when the value is null); returns what the
+    /// code put in "result".
     /// </summary>
     public static class Isolated
     {
-        public static object Run(CrossAppDomainDelegate code, string key = null, string value = null)
+        public static object Run(CrossAppDomainDelegate code, params string[] keysAndValues)
         {
             XDocument config = XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
             XElement settings = config.Root.Element("appSettings");
-            if (key != null)
+            for (int i = 0; i < keysAndValues.Length; i += 2)
             {
+                string key = keysAndValues[i], value = keysAndValues[i + 1];
                 settings.Elements("add").Where(e => (string)e.Attribute("key") == key).Remove();
                 if (value != null)
                     settings.Add(new XElement("add", new XAttribute("key", key), new XAttribute("value", value)));
