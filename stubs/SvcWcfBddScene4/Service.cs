@@ -256,7 +256,7 @@ namespace SvcWcfBddScene4
             bool count = segments.Length > 1 && segments[1] == "$count";
 
             IEnumerable<object> rows;
-            MethodInfo operation = typeof(Operations).GetMethod(name);
+            MethodInfo operation = typeof(Operations).GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
             if (operation != null)
             {
                 object[] arguments = operation.GetParameters().Select(p => Argument(options, p)).ToArray();
