@@ -5,7 +5,6 @@
 // key segments), inserts, MERGE and DELETE (also tunnelled through POST) and the service operations
 // (Operations.cs). A missing key answers 404, a request it cannot read 400.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data.Services.Common;
 using System.Globalization;
