@@ -1,9 +1,9 @@
 // STAND-IN, not the real data service: stubs/SvcWcfBddScene4 replaces the SvcWcfBddScene4 data service, which
 // is not part of this code, with a small in-memory one for the tests and the example. It keeps its tables in
-// memory (the library's entity classes are its rows), seeded from Seed.xml, and answers over HTTP, in Atom, the
-// requests that System.Data.Services.Client sends: queries ($filter, $orderby, $top, $skip, $expand, /$count,
-// key segments), inserts, MERGE and DELETE (also tunnelled through POST) and the service operations
-// (Operations.cs). A missing key answers 404, a request it cannot read 400.
+// memory (the library's entity classes are its rows), seeded from Seed.xml, and answers over HTTPS (with the
+// certificate that certificate.sh beside it makes), in Atom, the requests that System.Data.Services.Client
+// sends: queries ($filter, $orderby, $top, $skip, $expand, /$count, key segments), inserts, MERGE and DELETE
+// (also tunnelled through POST) and the service operations (Operations.cs). A missing key answers 404, a request it cannot read 400.
 using System;
 using System.Collections.Generic;
 using System.Data.Services.Common;
@@ -62,7 +62,7 @@ namespace SvcWcfBddScene4
 
         public Service(int port, string seedFile)
         {
-            _root = "http://localhost:" + port + "/SvcWcfBddScene4/SvcWcfBddScene4.svc/";
+            _root = "https://localhost:" + port + "/SvcWcfBddScene4/SvcWcfBddScene4.svc/";
             foreach (Type type in typeof(SceneNgEntities).Assembly.GetTypes())
             {
                 EntitySetAttribute set = (EntitySetAttribute)Attribute.GetCustomAttribute(type, typeof(EntitySetAttribute));

@@ -151,6 +151,8 @@ namespace SceneNG.Tests
             Assert.Equal(EnumAuthenticationResult.SUCCESS, authenticate(user.login, "bad", false));
             Assert.Equal(EnumAuthenticationResult.UNKNOWN_LOGIN, authenticate("nobody", "pwd", true));
             Assert.Equal(EnumAuthenticationResult.INACTIVE_USER, authenticate(inactive.login, "pwd", true));
+            // The login and password travel only over HTTPS.
+            Assert.Equal(Uri.UriSchemeHttps, _db.GetDbContext().BaseUri.Scheme);
 
             EnumAuthenticationResult unreachable;
             SceneNgEntities nowhere = new SceneNgEntities(new Uri("http://localhost:1/SvcWcfBddScene4/SvcWcfBddScene4.svc/"), true);

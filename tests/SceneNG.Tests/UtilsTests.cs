@@ -1,10 +1,13 @@
 using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using SceneNG.Business;
 using SceneNG.Data;
 using SceneNG.SvcWcfBddSceneNg;
 using SceneNG.Utils;
+using Microsoft.CSharp;
 using Xunit;
 
 namespace SceneNG.Tests
@@ -76,19 +79,43 @@ namespace SceneNG.Tests
 
     public class TracerTests
     {
+        private static void TraceInfoAndDebug()
+        {
+            StringWriter writer = new StringWriter();
+            Console.SetOut(writer);
+            Translator.Load(AppDomain.CurrentDomain.BaseDirectory, "fr");
+            Tracer.TraceInfo("BDD_ERROR_CONFIG#1", "RequestTimeout");
+            Tracer.TraceDebug("Not printed");
+            AppDomain.CurrentDomain.SetData("result", writer.ToString());
+        }
+
         [Fact]
         public void TraceInfoWritesTheTranslatedLineAndALevelNotToPrintWritesNothing()
         {
-            string output = (string)Isolated.Run(() =>
-            {
-                StringWriter writer = new StringWriter();
-                Console.SetOut(writer);
-                Translator.Load(AppDomain.CurrentDomain.BaseDirectory, "fr");
-                Tracer.TraceInfo("BDD_ERROR_CONFIG#1", "RequestTimeout");
-                Tracer.TraceDebug("Not printed");
-                AppDomain.CurrentDomain.SetData("result", writer.ToString());
-            });
+            string output = (string)Isolated.Run(TraceInfoAndDebug);
             Assert.Equal("Info     : \tErreur de configuration : le paramètre RequestTimeout est absent.", output.TrimEnd());
+        }
+
+        [Fact]
+        public void MissingSettingsKeepTheTraceOnWithItsLevelAndTime()
+        {
+            string output = (string)Isolated.Run(TraceInfoAndDebug, "Debug_LogEnabled", null, "Debug_AfficherNiveau", null, "Debug_AfficherHeure", null);
+            Assert.Matches(@"^Info     : .+ - .+:\d{3} : \tErreur de configuration : le paramètre RequestTimeout est absent\.\s*$", output);
+        }
+
+        [Fact]
+        public void AFatalErrorEndsTheProcessWithAFailureCode()
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TraceFatal.exe");
+            CompilerParameters parameters = new CompilerParameters(new[] { typeof(Tracer).Assembly.Location }, exe) { GenerateExecutable = true };
+            CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(parameters,
+                "public static class Program { public static void Main() { SceneNG.Utils.Tracer.TraceFatal(\"Fatal\"); } }");
+            Assert.Empty(compiled.Errors);
+            Process process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            Assert.Contains("Fatal", output);
+            Assert.Equal(1, process.ExitCode);
         }
     }
 

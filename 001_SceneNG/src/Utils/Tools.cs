@@ -302,8 +302,8 @@ namespace SceneNG.Utils
                 {
                     string p = path.Replace('/', '\\').Trim();
                     int last = p.LastIndexOf('\\');
-                    int p3 = p.IndexOf('.', last > -1 ? last : 0);
-                    if (p3 > -1 && p3 < p.Length - 1)
+                    int p3 = p.LastIndexOf('.');
+                    if (p3 > last && p3 < p.Length - 1)
                         ext = p.Substring(p3 + 1);
                 }
             }

@@ -207,7 +207,7 @@ namespace SceneNG.Utils
             /// get configuration options
             try
             {
-                this._printDate = Convert.ToBoolean(ConfigurationManager.AppSettings["Debug_AfficherHeure"]);
+                this._printDate = bool.Parse(ConfigurationManager.AppSettings["Debug_AfficherHeure"]);
             }
             catch { }
 
@@ -225,7 +225,7 @@ namespace SceneNG.Utils
 
             try
             {
-                this._printLevel = Convert.ToBoolean(ConfigurationManager.AppSettings["Debug_AfficherNiveau"]);
+                this._printLevel = bool.Parse(ConfigurationManager.AppSettings["Debug_AfficherNiveau"]);
             }
             catch { }
 
@@ -237,7 +237,7 @@ namespace SceneNG.Utils
 
             try
             {
-                this._logEnabled = Convert.ToBoolean(ConfigurationManager.AppSettings["Debug_LogEnabled"]);
+                this._logEnabled = bool.Parse(ConfigurationManager.AppSettings["Debug_LogEnabled"]);
             }
             catch { }
 
@@ -264,7 +264,9 @@ namespace SceneNG.Utils
                 sDate = dt.ToShortDateString() + " - " + dt.ToLongTimeString() + ":" + dt.Millisecond.ToString().PadLeft(3, '0');
             }
 
-            if (  (sLevel.ToString()!=Level.Binary.ToString())   )
+            TraceDebugInfo(stackLevel, ref sFile);
+
+            if (logLevel != Level.Binary)
             {
                 string indent = IndentStr();
                 line = indent + line.Replace("\n", "\n\t" + indent);
@@ -317,7 +319,7 @@ namespace SceneNG.Utils
             }
 
             if (Instance._exitOnFatalError)
-                Environment.Exit(0);
+                Environment.Exit(1);
             else
             {
                 Tracer.UnIndent();
@@ -401,7 +403,8 @@ namespace SceneNG.Utils
         {
             if (LogEnabled && Instance._levelToPrint.Contains(Level.Binary.ToString()))
             {
-                Console.ForegroundColor = ConsoleColor.Gray;
+                lock (Instance.thisLock)
+                    Console.ForegroundColor = ConsoleColor.Gray;
 
                 string result = "";
                 foreach (byte b in data)
@@ -423,7 +426,8 @@ namespace SceneNG.Utils
         {
             if (LogEnabled &&  Instance._levelToPrint.Contains(Level.Binary.ToString()))
             {
-                Console.ForegroundColor = ConsoleColor.Gray;
+                lock (Instance.thisLock)
+                    Console.ForegroundColor = ConsoleColor.Gray;
 
                 string result = "";
                 for (int i = begin; i <= end; ++i)
@@ -444,7 +448,8 @@ namespace SceneNG.Utils
         {
             if (LogEnabled && Instance._levelToPrint.Contains(Level.Binary.ToString()))
             {
-                Console.ForegroundColor = ConsoleColor.Gray;
+                lock (Instance.thisLock)
+                    Console.ForegroundColor = ConsoleColor.Gray;
 
                 string result = "";
                 for (int i = 0; i < 8; ++i)

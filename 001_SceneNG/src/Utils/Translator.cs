@@ -88,6 +88,7 @@ namespace SceneNG.Utils
 				// Each line needs exactly one unquoted semicolon.
 				if (splits.Length != 2)
 				{
+					sr.Close();
 					throw new Exception(string.Format("Error reading line '{0}' in file '{1}'.", line, filename));
 				}
 
@@ -115,6 +116,7 @@ namespace SceneNG.Utils
 				}
 				catch (Exception ex)
 				{
+					sr.Close();
 					throw ex;
 				}
 			}

@@ -134,7 +134,7 @@ namespace SceneNG.Business
 
         //-------------------------------------------------------------------------------------------
         private static IDbConnecting _iDbConnecting = null;
-        private static string UriSvcWcfBdd = "http://{0}/SvcWcfBddScene4/SvcWcfBddScene4.svc/";
+        private static string UriSvcWcfBdd = "https://{0}/SvcWcfBddScene4/SvcWcfBddScene4.svc/";
 
         //-------------------------------------------------------------------------------------------
         // Objects associated: TABLEAU_REFERENCE.
@@ -142,6 +142,9 @@ namespace SceneNG.Business
 
         private string _serviceUri = "";
         private int _timeout = 10;
+
+        // Context of each asynchronous call, for its End when the caller passed no context to its Begin.
+        private readonly ConditionalWeakTable<IAsyncResult, SceneNgEntities> _asyncContexts = new ConditionalWeakTable<IAsyncResult, SceneNgEntities>();
 
         #endregion
 
@@ -1350,7 +1353,11 @@ namespace SceneNG.Business
 
                 SceneNgEntities dbContext2 = dbContext == null ? this.GetDbContext() : dbContext;
 
-                asyncResult = dbContext2.BeginUpdateEtatEnregistrement(idEnregistrementToUpdate, taille, tailleActuelle, pourcentage, idBddEtatAvancement, callback, state);
+                lock (_asyncContexts)
+                {
+                    asyncResult = dbContext2.BeginUpdateEtatEnregistrement(idEnregistrementToUpdate, taille, tailleActuelle, pourcentage, idBddEtatAvancement, callback, state);
+                    _asyncContexts.Add(asyncResult, dbContext2);
+                }
                 
                 isOk = true;
             }
@@ -1369,6 +1376,10 @@ namespace SceneNG.Business
         {
             try
             {
+                if (dbContext == null)
+                {
+                    dbContext = this.GetAsyncContext(asyncResult);
+                }
                 if (dbContext != null)
                 {
                     dbContext.EndUpdateEtatEnregistrement(asyncResult);
@@ -1376,6 +1387,7 @@ namespace SceneNG.Business
             }
             catch
             {
+                throw;
             }
         }
 
@@ -1480,7 +1492,11 @@ namespace SceneNG.Business
                 {
                     SceneNgEntities dbContext2 = dbContext == null ? this.GetDbContext() : dbContext;
                     dbContext2.AddToJournaux(journal);
-                    asyncResult = dbContext2.BeginSaveChanges(callback, state);
+                    lock (_asyncContexts)
+                    {
+                        asyncResult = dbContext2.BeginSaveChanges(callback, state);
+                        _asyncContexts.Add(asyncResult, dbContext2);
+                    }
 
                     isOk = true;
                 }
@@ -1498,6 +1514,10 @@ namespace SceneNG.Business
         //-------------------------------------------------------------------------------------------
         public void EndAddLog(SceneNgEntities dbContext, IAsyncResult asyncResult)
         {
+            if (dbContext == null)
+            {
+                dbContext = this.GetAsyncContext(asyncResult);
+            }
             if (dbContext != null)
             {
                 dbContext.EndSaveChanges(asyncResult);
@@ -1702,7 +1722,11 @@ namespace SceneNG.Business
             try
             {
                 SceneNgEntities dbContext2 = dbContext == null ? this.GetDbContext() : dbContext;
-                asyncResult = dbContext2.BeginGetConfiguration(callback, state);
+                lock (_asyncContexts)
+                {
+                    asyncResult = dbContext2.BeginGetConfiguration(callback, state);
+                    _asyncContexts.Add(asyncResult, dbContext2);
+                }
 
                 isOk = true;
             }
@@ -1725,6 +1749,10 @@ namespace SceneNG.Business
             bool isOk = false;
             try
             {
+                if (dbContext == null)
+                {
+                    dbContext = this.GetAsyncContext(asyncResult);
+                }
                 if (dbContext != null)
                 {
                     sysConfig = dbContext.EndGetConfiguration(asyncResult);
@@ -2093,6 +2121,18 @@ namespace SceneNG.Business
             }
 
             return message;
+        }
+
+        //-------------------------------------------------------------------------------------------
+        private SceneNgEntities GetAsyncContext(IAsyncResult asyncResult)
+        {
+            SceneNgEntities dbContext = null;
+            lock (_asyncContexts)
+            {
+                _asyncContexts.TryGetValue(asyncResult, out dbContext);
+            }
+
+            return dbContext;
         }
 
         #endregion
