@@ -1374,20 +1374,13 @@ namespace SceneNG.Business
         //-------------------------------------------------------------------------------------------
         public void EndUpdateEtatEnregistrement(SceneNgEntities dbContext, IAsyncResult asyncResult)
         {
-            try
+            if (dbContext == null)
             {
-                if (dbContext == null)
-                {
-                    dbContext = this.GetAsyncContext(asyncResult);
-                }
-                if (dbContext != null)
-                {
-                    dbContext.EndUpdateEtatEnregistrement(asyncResult);
-                }
+                dbContext = this.GetAsyncContext(asyncResult);
             }
-            catch
+            if (dbContext != null)
             {
-                throw;
+                dbContext.EndUpdateEtatEnregistrement(asyncResult);
             }
         }
 
