@@ -9,7 +9,9 @@ tmp=$(mktemp -d)
 trap 'rm -rf "$tmp"' EXIT
 for port in "${@:-8085}"; do
   if [ ! -f "$dir/$port.cer" ] || [ ! -f "$dir/$port.pvk" ]; then
-    openssl req -x509 -newkey rsa:2048 -nodes -subj /CN=localhost -addext subjectAltName=DNS:localhost -days 3650 \
+    # A subject of its own for each port: Mono finds a trusted issuer by its subject, so two certificates
+    # with one subject would leave only one port trusted.
+    openssl req -x509 -newkey rsa:2048 -nodes -subj "/CN=localhost/OU=SvcWcfBddScene4 stand-in $port" -addext subjectAltName=DNS:localhost -days 3650 \
       -keyout "$tmp/key.pem" -out "$tmp/cert.pem" 2>/dev/null
     openssl x509 -in "$tmp/cert.pem" -outform DER -out "$dir/$port.cer"
     openssl rsa -in "$tmp/key.pem" -outform PVK -pvk-none -out "$dir/$port.pvk" 2>/dev/null
